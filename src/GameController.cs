@@ -25,6 +25,7 @@ public class GameController : MonoBehaviour {
   //Change the background music
   public void ChangeMusic(){
     camera.GetComponent<AudioSource>().clip = enviriomentS;
+    camera.GetComponent<AudioSource>().Play();
   }
 
   //Create a wave

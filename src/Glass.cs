@@ -18,7 +18,7 @@ public class Glass : MonoBehaviour {
   /// An amplified triangular wave shatters the glass. Anything else is set to ignore this glass
   /// from then on.
   /// </summary>
-  void OnCollisionEneter2D(Collider2D other){
+  void OnCollisionEnter2D(Collision2D other){
     //Check if triangle is amplified, and if so destroy glass and play crack
     if(other.transform.tag == "Triangular" && other.gameObject.GetComponent<WaveMovement>().isAmplified){
         GetComponent<AudioSource>().PlayOneShot(audioClip);
@@ -29,7 +29,7 @@ public class Glass : MonoBehaviour {
     }
     else{
         //Otherwise phase thorough glass
-        Physics2D.IgnoreCollision(other, GetComponent<Collider2D>(), true);
+        Physics2D.IgnoreCollision(other.collider, GetComponent<Collider2D>(), true);
     }
 
   }
