@@ -12,9 +12,9 @@ public static class Program {
 
   public static void Main() {
     SceneManager.LoadScene("Splash");
+    LoadActiveScene();
     string line;
     while (!Host.hasQuit && (line = Console.ReadLine()) != null) {
-      LoadActiveScene();
       string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
       float seconds = 0.1f;
       Host.Hold();

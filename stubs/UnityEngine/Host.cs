@@ -71,11 +71,10 @@ namespace UnityEngine
 			foreach (MonoBehaviour behaviour in running) {
 				Send(behaviour, "Update");
 			}
-			// Float time drifts a little over many frames.
 			foreach (Timer timer in timers.ToArray()) {
 				if (timer.owner == null) {
 					timers.Remove(timer);
-				} else if (timer.frame < frame && Time.time >= timer.due - 0.0001f) {
+				} else if (timer.frame < frame && Due(timer.due)) {
 					if (timer.routine != null) {
 						timers.Remove(timer);
 						Step(timer.owner, timer.routine);
@@ -89,7 +88,7 @@ namespace UnityEngine
 				Send(behaviour, "LateUpdate");
 			}
 			foreach (var destroy in destroys.ToArray()) {
-				if (Time.time >= destroy.due - 0.0001f) {
+				if (Due(destroy.due)) {
 					destroys.Remove(destroy);
 					if (destroy.obj != null) {
 						Remove(destroy.obj);
@@ -104,6 +103,9 @@ namespace UnityEngine
 				}
 			}
 		}
+
+		// Float time drifts a little over many frames.
+		static bool Due(float due) => Time.time >= due - 0.0001f;
 
 		// OnCollisionEnter2D reaches each side's components, describing the other side.
 		public static void Contact(GameObject a, GameObject b) {
