@@ -69,16 +69,12 @@ public class CharacterMovement : MonoBehaviour {
     AudioSource.PlayClipAtPoint(walkS[j], transform.position);
   }
 
-	// Update is called once per frame
-	void Update () {
-
-	}
-
 	/// <summary>
-	/// Inside FixedUpdate, Time.deltaTime is the fixed step. For example, speed 5 with a 0.02 s
-	/// step moves 0.1 units per tick.
+	/// Update is called once per frame, so GetKeyDown sees every press, which a frame without a
+	/// physics step would miss in FixedUpdate. Time.deltaTime is the frame's length. For example,
+	/// speed 5 over a 0.1 s frame moves 0.5 units.
 	/// </summary>
-	void FixedUpdate() {
+	void Update () {
 
           //The speed that the character moves, calculated based on system speed
           float calculatedSpeed = speed * Time.deltaTime;

@@ -14,7 +14,10 @@ public class Pulley : MonoBehaviour {
 	void Update () {
 		// The threshold keeps the loop silent while the rig is only jittering.
 		if(Mathf.Abs(GetComponent<Rigidbody2D>().velocity.x) > 0.01f){
-			GetComponent<AudioSource>().Play();
+			// Play restarts the clip, so it is only started when not already playing.
+			if(!GetComponent<AudioSource>().isPlaying){
+				GetComponent<AudioSource>().Play();
+			}
 		}
 		else{
 			GetComponent<AudioSource>().Stop();

@@ -67,7 +67,11 @@ public class SceneTests
 		Animator animator = Find("Player").GetComponent<Animator>();
 		Run(0.1f, "s");
 		Assert.Equal(0f, body.velocity.y);
-		Run(0.3f, "w");
+		// Pressed in a frame shorter than the 0.02 s physics step.
+		Host.Hold("w");
+		Host.RunFrame(0.01f);
+		Host.RunFrame(0.09f);
+		Run(0.2f, "w");
 		Assert.Equal(1, Count("Sound jump[12] at Player"));
 		Assert.False(animator.GetBool("isGround"));
 		Assert.True(animator.GetBool("JumpL"));
@@ -246,8 +250,9 @@ public class SceneTests
 		Program.Props();
 		GameObject pulley = Find("Pulley");
 		pulley.GetComponent<Rigidbody2D>().velocity = new Vector2(0.5f, 0);
-		Run(0.1f);
+		Run(0.3f);
 		Assert.True(pulley.GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(1, Count("Sound pulley"));
 		pulley.GetComponent<Rigidbody2D>().velocity = new Vector2(0.01f, 0);
 		Run(0.1f);
 		Assert.False(pulley.GetComponent<AudioSource>().isPlaying);

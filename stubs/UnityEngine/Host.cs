@@ -21,6 +21,9 @@ namespace UnityEngine
 		internal static List<(Object obj, float due)> destroys = new List<(Object, float)>();
 		static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 		static int frame;
+		// Unity's default fixed timestep, and the physics steps taken since the start.
+		const float fixedDeltaTime = 0.02f;
+		static int fixedSteps;
 
 		// A coroutine waiting to go on, or a method called by InvokeRepeating.
 		internal class Timer
@@ -65,9 +68,15 @@ namespace UnityEngine
 				}
 			}
 			MonoBehaviour[] running = Behaviours();
-			foreach (MonoBehaviour behaviour in running) {
-				Send(behaviour, "FixedUpdate");
+			// FixedUpdate runs once for each physics step the frame completes: none in a frame
+			// shorter than the step, several in a longer one.
+			Time.deltaTime = fixedDeltaTime;
+			for (; Due((fixedSteps + 1) * fixedDeltaTime); fixedSteps++) {
+				foreach (MonoBehaviour behaviour in running) {
+					Send(behaviour, "FixedUpdate");
+				}
 			}
+			Time.deltaTime = deltaTime;
 			foreach (MonoBehaviour behaviour in running) {
 				Send(behaviour, "Update");
 			}
