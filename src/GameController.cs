@@ -29,7 +29,7 @@ public class GameController : MonoBehaviour {
   }
 
   //Create a wave
-  public void CreateWave(Transform origin, string waveType, bool directionRight){
+  public void CreateWave(Transform origin, string waveType, bool directionLeft){
 
     //Randomizer for the wave sounds
     int j;
@@ -58,7 +58,7 @@ public class GameController : MonoBehaviour {
     }
 
     //Instantiate the wave and set all necessary v
-    if (directionRight == false){
+    if (directionLeft == false){
     GameObject clone =  Instantiate(outputWave, origin.position + new Vector3(0.5f, 0, 0), transform.rotation);
     clone.GetComponent<WaveMovement>().directionX = true;
     clone.GetComponent<AudioSource>().PlayOneShot(outputSound);
