@@ -73,7 +73,7 @@ public class GameController : MonoBehaviour {
   //Create a collision wave from the cube
   public void CreateCollisionWave(Transform wave1, Transform wave2, string waveType, bool directionRight){
     //Instantiate wave
-    GameObject clone =  Instantiate(outputWave, ((wave1.position + wave2.position)/2) + new Vector3(0,0,0), transform.rotation);
+    GameObject clone =  Instantiate(outputWave, (wave1.position + wave2.position)/2, transform.rotation);
 
     clone.GetComponent<WaveMovement>().directionX = true;
     clone.GetComponent<AudioSource>().PlayOneShot(outputSound);
